@@ -1,0 +1,1 @@
+public enum Direction {Up, Down, Left, Right};
