@@ -101,14 +101,14 @@ namespace UnityEngine.SceneManagement {
                 }
             }
 
-            foreach (GameObject o in objects.Where(o => o.activeSelf)) {
+            foreach (GameObject o in Running()) {
                 Rigidbody2D body = o.GetComponent<Rigidbody2D>();
                 if (body != null) {
                     o.transform.position += (Vector3)(body.velocity * Time.deltaTime);
                 }
             }
 
-            var colliders = objects.Where(o => o.activeSelf).Select(o => o.GetComponent<Collider2D>()).Where(c => c != null).ToList();
+            var colliders = Running().Select(o => o.GetComponent<Collider2D>()).Where(c => c != null).ToList();
             var nowTouching = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++) {
                 for (int j = i + 1; j < colliders.Count; j++) {
@@ -126,7 +126,7 @@ namespace UnityEngine.SceneManagement {
 
             Camera camera = Camera.main;
             var nowVisible = new HashSet<Renderer>();
-            foreach (GameObject o in objects.Where(o => o.activeSelf).ToList()) {
+            foreach (GameObject o in Running().ToList()) {
                 Renderer r = o.GetComponent<Renderer>();
                 if (r != null && camera != null && r.bounds.Overlaps(camera.view)) {
                     nowVisible.Add(r);
@@ -171,6 +171,14 @@ namespace UnityEngine.SceneManagement {
 
         static IEnumerable<Component> Live(Func<Component, bool> due) {
             return objects.ToList().SelectMany(o => o.components.ToList()).Where(c => c.gameObject.activeSelf && due(c));
+        }
+
+        /// <summary>
+        /// Active objects that have had their first Start, so that, as in the engine, nothing is hit
+        /// or seen before it has started.
+        /// </summary>
+        static IEnumerable<GameObject> Running() {
+            return objects.Where(o => o.activeSelf && o.transform.started);
         }
 
         static void DestroyNow(GameObject target) {
