@@ -17,6 +17,10 @@ public class PowerupSpawner : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        if (nextSpawn < Time.time)
+        {
+            SpawnPowerup();
+        }
     }
 
     private void SpawnPowerup()
