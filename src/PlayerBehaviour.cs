@@ -111,12 +111,9 @@ public class PlayerBehaviour : MonoBehaviour {
 
     void Damage(int dmg, float lightEffect) {
         if (!invincible) {
-            // Runs before ChangeHealth, so the new minimum still uses the torch count from before
-            // this hit.
-            if (GameManager.GetTorches() > 0) {
-                GetComponent<LightMode>().UpdateMinimum();
-            }
             GameManager.ChangeHealth(-1*dmg);
+            // Runs after ChangeHealth, so the new minimum uses the torches left after this hit.
+            GetComponent<LightMode>().UpdateMinimum();
         }
 
         // The game-over check runs even while invincible.
