@@ -33,6 +33,7 @@ public class GameManager : MonoBehaviour {
         // GetInt returns 0 for a missing key, so both sounds start unmuted on first run.
         isMusicMuted = Convert.ToBoolean(PlayerPrefs.GetInt("MusicMuted"));
         isSoundEffectsMuted = Convert.ToBoolean(PlayerPrefs.GetInt("SoundEffectsMuted"));
+        AudioListener.pause = isMusicMuted;
     }
     
     void Start()
