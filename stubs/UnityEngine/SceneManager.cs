@@ -24,9 +24,11 @@ namespace UnityEngine.SceneManagement {
         public static bool quit { get; private set; }
         public static event Action<string> sceneLoaded;
 
-        /// <summary>Empties the world and forgets the scenes, the time and the input.</summary>
+        /// <summary>
+        /// Ends the last run as a quit does, then forgets the scenes, the time and the input.
+        /// </summary>
         public static void Reset() {
-            objects.Clear();
+            DestroyAll();
             scenes.Clear();
             destroys.Clear();
             coroutines.Clear();
@@ -147,12 +149,7 @@ namespace UnityEngine.SceneManagement {
             }
 
             if (quitting) {
-                foreach (GameObject o in objects.ToList()) {
-                    SendAll(o, "OnApplicationQuit");
-                }
-                while (objects.Count > 0) {
-                    objects.ToList().ForEach(DestroyNow);
-                }
+                DestroyAll();
                 quit = true;
             } else if (pendingScene is int index) {
                 pendingScene = null;
@@ -179,6 +176,15 @@ namespace UnityEngine.SceneManagement {
         /// </summary>
         static IEnumerable<GameObject> Running() {
             return objects.Where(o => o.activeSelf && o.transform.started);
+        }
+
+        static void DestroyAll() {
+            foreach (GameObject o in objects.ToList()) {
+                SendAll(o, "OnApplicationQuit");
+            }
+            while (objects.Count > 0) {
+                objects.ToList().ForEach(DestroyNow);
+            }
         }
 
         static void DestroyNow(GameObject target) {
