@@ -70,7 +70,7 @@ public static class Scenes {
         ((RectTransform)logo.transform).sizeDelta = new Vector2(300, 300);
         ImageFade fade = logo.gameObject.AddComponent<ImageFade>();
         fade.decaySpeed = 0.2f;
-        fade.minimumAlpha = 0.4f;
+        fade.minimumAlpha = 0.35f;
         logo.gameObject.AddComponent<ImageScaler>();
     }
 

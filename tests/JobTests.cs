@@ -223,6 +223,9 @@ public class JobTests : GameTest {
         Assert.Equal(new Vector2(0, -0.5f), magmassive.GetComponent<Rigidbody2D>().velocity);
         Assert.NotEqual(0, sneaker.transform.rotation.z);
         WaitUntil(() => ((Vector2)sneaker.transform.position - ship).magnitude < 0.1f, 2);
+        WaitUntil(() => Named("Enemy bullet(Clone)").Length > 0, 4);
+        Assert.InRange(flyer.transform.position.x, 0.5f, 2.3f);
+        Assert.InRange(flyer.transform.position.y, 2.4f, 3.6f);
 
         UnityEngine.Object.Destroy(tilps);
         UnityEngine.Object.Destroy(smog);
@@ -231,13 +234,13 @@ public class JobTests : GameTest {
         Assert.Single(Named("Toxin(Clone)"));
 
         WaitUntil(() => Named("Bone(Clone)").Length > 0, 2);
-        Transform bone = Named("Bone(Clone)")[0].transform;
-        float distance = ((Vector2)bone.position - ship).magnitude;
-        Scenes.Wait(0.2f);
-        Assert.True(((Vector2)bone.position - ship).magnitude < distance);
-        WaitUntil(() => Named("Enemy bullet(Clone)").Length > 0, 4);
-        Assert.InRange(flyer.transform.position.x, 0.5f, 2.3f);
-        Assert.InRange(flyer.transform.position.y, 2.4f, 3.6f);
+        GameObject bone = Named("Bone(Clone)")[0];
+        float nearest = float.MaxValue;
+        WaitUntil(() => {
+            nearest = System.Math.Min(nearest, ((Vector2)bone.transform.position - ship).magnitude);
+            return !SceneManager.objects.Contains(bone);
+        }, 4);
+        Assert.True(nearest < 0.6f);
     }
 
     [Fact]
@@ -389,7 +392,7 @@ public class JobTests : GameTest {
     public void BackgroundsAndEffectsMove() {
         Image logo = Get<Image>("Logo");
         Scenes.Wait(4);
-        Assert.Equal(0.4f, logo.color.a, 3);
+        Assert.Equal(0.35f, logo.color.a, 3);
         Assert.InRange(((RectTransform)logo.transform).rect.width, 500, 502);
         Play(7, quiet: true);
         Assert.Equal(LightType.Spot, Get<Light>("player").type);
