@@ -71,7 +71,7 @@ namespace UnityEngine.SceneManagement {
             }
         }
 
-        public static T Find<T>() {
+        internal static T Find<T>() {
             return objects.Where(o => o.activeSelf).Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
         }
 
