@@ -32,9 +32,13 @@ public class BoneBehaviour : MonoBehaviour {
                 virtualPoint.x = 100f;
             }
 
-            // Extends the start-to-target line out to x = ±100. If start and target share the same
-            // x the slope divides by zero.
-            virtualPoint.y = ((startPoint.y - endPoint.y) / (startPoint.x - endPoint.x)) * (virtualPoint.x - startPoint.x) + startPoint.y;
+            // Extends the start-to-target line out to x = ±100, or straight on to y = ±100 if start
+            // and target share the same x.
+            if (startPoint.x == endPoint.x) {
+                virtualPoint = new Vector2(endPoint.x, endPoint.y < startPoint.y ? -100f : 100f);
+            } else {
+                virtualPoint.y = ((startPoint.y - endPoint.y) / (startPoint.x - endPoint.x)) * (virtualPoint.x - startPoint.x) + startPoint.y;
+            }
 
             endPoint = virtualPoint;
             returning = true;

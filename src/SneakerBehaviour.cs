@@ -41,9 +41,13 @@ public class SneakerBehaviour : MonoBehaviour {
             endPoint.x = -100f;
         }
 
-        // Extends the line from the sneaker through the player out to x = ±100. Equal x gives a
-        // division by zero.
-        endPoint.y = ((playerPos.y - transform.position.y) / (playerPos.x - transform.position.x)) * (endPoint.x - playerPos.x) + playerPos.y;
+        // Extends the line from the sneaker through the player out to x = ±100, or straight on to
+        // y = ±100 when both share the same x.
+        if (transform.position.x == playerPos.x) {
+            endPoint = new Vector2(playerPos.x, playerPos.y < transform.position.y ? -100f : 100f);
+        } else {
+            endPoint.y = ((playerPos.y - transform.position.y) / (playerPos.x - transform.position.x)) * (endPoint.x - playerPos.x) + playerPos.y;
+        }
 
 
         // The sprite is turned so that its up axis points away from the player.

@@ -214,6 +214,8 @@ public class JobTests : GameTest {
         Get<PlayerBehaviour>("player").invincible = true;
         Vector2 ship = GameObject.Find("player").transform.position;
         GameObject tadpole = Spawn(1, -2, 3), tilps = Spawn(2, 2, 3), smog = Spawn(3, -1, 3), skellter = Spawn(4, 1, 4);
+        GameObject straight = Spawn(5, 0, 6);
+        Spawn(4, 0, 4);
         GameObject sneaker = Spawn(5, -1, 6), flyer = Spawn(6, -1.5f, 4), magmassive = Spawn(7, -2, 0), jawClaw = Spawn(9, 2, 0);
         Scenes.Wait(1);
         Assert.Equal(3 - 2, tadpole.transform.position.y, 1);
@@ -223,6 +225,8 @@ public class JobTests : GameTest {
         Assert.Equal(new Vector2(0, -0.5f), magmassive.GetComponent<Rigidbody2D>().velocity);
         Assert.NotEqual(0, sneaker.transform.rotation.z);
         WaitUntil(() => ((Vector2)sneaker.transform.position - ship).magnitude < 0.1f, 2);
+        WaitUntil(() => straight.transform.position.y < -5.4f, 2);
+        Assert.Equal(0, straight.transform.position.x);
         WaitUntil(() => Named("Enemy bullet(Clone)").Length > 0, 4);
         Assert.InRange(flyer.transform.position.x, 0.5f, 2.3f);
         Assert.InRange(flyer.transform.position.y, 2.4f, 3.6f);
@@ -233,14 +237,19 @@ public class JobTests : GameTest {
         Assert.Equal(2, Named("Tadpole(Clone)").Count(t => Mathf.Abs(t.transform.position.x - 2) < 0.5f));
         Assert.Single(Named("Toxin(Clone)"));
 
-        WaitUntil(() => Named("Bone(Clone)").Length > 0, 2);
-        GameObject bone = Named("Bone(Clone)")[0];
-        float nearest = float.MaxValue;
+        WaitUntil(() => Named("Bone(Clone)").Length == 2, 2);
+        GameObject bone = Named("Bone(Clone)").Single(b => b.transform.position.x != 0);
+        GameObject downward = Named("Bone(Clone)").Single(b => b.transform.position.x == 0);
+        GameObject.Find("player").transform.position = new Vector3(-2.5f, -4, 0);
+        float nearest = float.MaxValue, lowest = 0;
         WaitUntil(() => {
             nearest = System.Math.Min(nearest, ((Vector2)bone.transform.position - ship).magnitude);
-            return !SceneManager.objects.Contains(bone);
+            lowest = System.Math.Min(lowest, downward.transform.position.y);
+            return !SceneManager.objects.Contains(bone) && !SceneManager.objects.Contains(downward);
         }, 4);
         Assert.True(nearest < 0.6f);
+        Assert.True(lowest < -5.2f);
+        Assert.Equal(0, downward.transform.position.x);
     }
 
     [Fact]
