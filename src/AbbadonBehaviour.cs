@@ -94,8 +94,7 @@ public class AbbadonBehaviour : MonoBehaviour {
 
     private void Deathwave() {
         float[] excludedWave = new float[] { -140, -40 };
-        // Random.value can be 1, which gives index 2 and runs past the two-element array.
-        float chosenAngle = excludedWave[Mathf.FloorToInt(UnityEngine.Random.value * 2)];
+        float chosenAngle = excludedWave[UnityEngine.Random.Range(0, 2)];
 
         Vector2 position = transform.position;
 
