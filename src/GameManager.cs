@@ -102,6 +102,7 @@ public class GameManager : MonoBehaviour {
         score = 0;
         scoringPossible = true;
         isGameOver = false;
+        isSpreadshotActive = false;
     }
 
     public static void StopScoring() {

@@ -192,7 +192,9 @@ public class JobTests : GameTest {
         WaitUntil(() => Named("Spread powerup(Clone)").Length == 1, 25);
         Assert.InRange(Time.time - first, 15, 25);
 
-        ship.gameObject.SetActive(true);
+        Play(1, quiet: true);
+        Assert.Equal(0, Get<Image>("Spread buff").color.a);
+        ship = GameObject.Find("player").transform;
         GameManager.ChangeTorches(-1);
         Spawn(8, ship.position.x, 0).GetComponent<TadpoleBehaviour>().speed = 0;
         WaitUntil(() => GameManager.isLightPowerupActive, 5);
