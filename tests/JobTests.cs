@@ -114,9 +114,9 @@ public class JobTests : GameTest {
         Assert.InRange(ship.position.x, 0.8f, 1.05f);
         Assert.True(animator.GetBool("isTurningRight"));
         Scenes.Wait(1);
+        Assert.Equal(2.8125f, ship.position.x, 0.001f);
         Input.axes["Horizontal"] = 0;
         Scenes.Wait(Scenes.Frame);
-        Assert.Equal(2.8125f, ship.position.x, 0.001f);
         Assert.False(animator.GetBool("isTurningRight"));
         Application.platform = RuntimePlatform.Android;
         Input.touches = new[] { new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(-100, 0), deltaTime = Scenes.Frame } };

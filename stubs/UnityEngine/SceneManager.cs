@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's scene management and its player loop. The example registers the
 // scenes in build order and runs the frames; each frame does what the engine does, in this order:
-// time, Awake, Start, FixedUpdate, Update, coroutines, velocities, trigger enter, became visible or
-// invisible, due Destroy calls, then a pending scene load or quit.
+// time, Awake, Start, FixedUpdate, the physics step (velocities, then trigger enter), Update,
+// coroutines, became visible or invisible, due Destroy calls, then a pending scene load or quit.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -90,18 +90,6 @@ namespace UnityEngine.SceneManagement {
             foreach (Component c in Live(c => c.started)) {
                 Send(c, "FixedUpdate");
             }
-            foreach (Component c in Live(c => c.started)) {
-                Send(c, "Update");
-            }
-
-            foreach (var co in coroutines.ToList()) {
-                if (co.resume <= Time.time) {
-                    coroutines.Remove(co);
-                    if (!co.owner.gameObject.destroyed) {
-                        StartCoroutine(co.owner, co.routine);
-                    }
-                }
-            }
 
             foreach (GameObject o in Running()) {
                 Rigidbody2D body = o.GetComponent<Rigidbody2D>();
@@ -125,6 +113,19 @@ namespace UnityEngine.SceneManagement {
                 }
             }
             touching = nowTouching;
+
+            foreach (Component c in Live(c => c.started)) {
+                Send(c, "Update");
+            }
+
+            foreach (var co in coroutines.ToList()) {
+                if (co.resume <= Time.time) {
+                    coroutines.Remove(co);
+                    if (!co.owner.gameObject.destroyed) {
+                        StartCoroutine(co.owner, co.routine);
+                    }
+                }
+            }
 
             Camera camera = Camera.main;
             var nowVisible = new HashSet<Renderer>();
