@@ -170,8 +170,9 @@ public static class Scenes {
         Text score = Ui<Text>("Score");
         score.fontSize = 30;
         score.gameObject.AddComponent<ScoreUpdater>();
-        Ui<Image>("Lives").gameObject.AddComponent<LivesBehaviour>().sprites = Arts("Lives", 4);
-        Ui<Image>("Torches").gameObject.AddComponent<TorchesBehaviour>().sprites = Arts("Torches", 4);
+        Image lives = Ui<Image>("Lives"), torches = Ui<Image>("Torches");
+        lives.sprite = (lives.gameObject.AddComponent<LivesBehaviour>().sprites = Arts("Lives", 4))[3];
+        torches.sprite = (torches.gameObject.AddComponent<TorchesBehaviour>().sprites = Arts("Torches", 4))[3];
         Ui<Image>("Light buff").gameObject.AddComponent<BuffIcons>().bufftype = Powerup.Light;
         Ui<Image>("Spread buff").gameObject.AddComponent<BuffIcons>().bufftype = Powerup.Spread;
 
