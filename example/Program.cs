@@ -72,6 +72,7 @@ static void Show() {
             o.GetComponent<Selectable>() is Selectable s ? $" {(s.interactable ? "enabled" : "disabled")} colour {s.colors.normalColor}" : "",
             o.GetComponent<Toggle>() is Toggle g ? (g.isOn ? " on" : " off") : "",
             o.GetComponent<AudioSource>()?.clip is AudioClip c ? " clip " + c.name : "",
+            o.GetComponent<AudioSource>()?.lastOneShot is AudioClip shot ? " sound " + shot.name : "",
             o.GetComponent<Light>() is Light l ? $" spot angle {l.spotAngle:F1}" : "");
         Console.WriteLine($"  {o.name} {(Vector2)o.transform.position}{state}");
     }
