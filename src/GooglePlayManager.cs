@@ -105,23 +105,23 @@ public class GooglePlayManager : MonoBehaviour {
         string laz = string.Empty;
 
         if (l1 == 0 && s == "easy") {
-            laz = "LEADERBOARD_ID_FOREST_EASY";
+            laz = GooglePlayServiceIDs.leaderboard_world_1__easy;
         } else if (l1 == 0 && s == "medium") {
-            laz = "LEADERBOARD_ID_FOREST_MEDIUM";
+            laz = GooglePlayServiceIDs.leaderboard_world_1__medium;
         } else if (l1 == 0 && s == "hard") {
-            laz = "LEADERBOARD_ID_FOREST_HARD";
+            laz = GooglePlayServiceIDs.leaderboard_world_1__hard;
         } else if (l1 == 1 && s == "easy") {
-            laz = "LEADERBOARD_ID_FIELDS_EASY";
+            laz = GooglePlayServiceIDs.leaderboard_world_2__easy;
         } else if (l1 == 1 && s == "medium") {
-            laz = "LEADERBOARD_ID_FIELDS_MEDIUM";
+            laz = GooglePlayServiceIDs.leaderboard_world_2__medium;
         } else if (l1 == 1 && s == "hard") {
-            laz = "LEADERBOARD_ID_FIELDS_HARD";
+            laz = GooglePlayServiceIDs.leaderboard_world_2__hard;
         } else if (l1 == 2 && s == "easy") {
-            laz = "LEADERBOARD_ID_CASTLE_EASY";
+            laz = GooglePlayServiceIDs.leaderboard_world_3__easy;
         } else if (l1 == 2 && s == "medium") {
-            laz = "LEADERBOARD_ID_CASTLE_MEDIUM";
+            laz = GooglePlayServiceIDs.leaderboard_world_3__medium;
         } else if (l1 == 2 && s == "hard") {
-            laz = "LEADERBOARD_ID_CASTLE_HARD";
+            laz = GooglePlayServiceIDs.leaderboard_world_3__hard;
         } 
 
 

@@ -101,7 +101,7 @@ public class JobTests : GameTest {
         int score = GameManager.GetScore();
         Assert.True(score > 500);
         Assert.Equal(score, GameManager.GetHighScores()[1]);
-        Assert.Equal(score, Service.bestScores["LEADERBOARD_ID_FOREST_EASY"]);
+        Assert.Equal(score, Service.bestScores[GooglePlayServiceIDs.leaderboard_world_1__easy]);
     }
 
     [Fact]
@@ -380,7 +380,7 @@ public class JobTests : GameTest {
         Press("Leaderboards");
         Assert.Equal(new[] { "achievements", "leaderboards" }, Service.shown);
         GooglePlayManager.SetLevelScore(5, 120);
-        Assert.Equal(120, Service.bestScores["LEADERBOARD_ID_FIELDS_MEDIUM"]);
+        Assert.Equal(120, Service.bestScores[GooglePlayServiceIDs.leaderboard_world_2__medium]);
     }
 
     [Fact]

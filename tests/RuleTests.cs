@@ -91,8 +91,8 @@ public class RuleTests : GameTest {
     [Fact]
     public void LevelScoresGoToTheirWorldAndDifficultyLeaderboard() {
         GooglePlayManager.Authenticate();
-        string[] boards = { "SURVIVAL", "FOREST_EASY", "FOREST_MEDIUM", "FOREST_HARD", "FIELDS_EASY", "FIELDS_MEDIUM",
-            "FIELDS_HARD", "CASTLE_EASY", "CASTLE_MEDIUM", "CASTLE_HARD" };
+        string[] boards = { "SURVIVAL", "WORLD_1_EASY", "WORLD_1_MEDIUM", "WORLD_1_HARD", "WORLD_2_EASY", "WORLD_2_MEDIUM",
+            "WORLD_2_HARD", "WORLD_3_EASY", "WORLD_3_MEDIUM", "WORLD_3_HARD" };
         for (int level = 0; level <= 9; level++) {
             GooglePlayManager.SetLevelScore(level, 100 + level);
             Assert.Equal(100 + level, PlayGamesPlatform.Instance.bestScores["LEADERBOARD_ID_" + boards[level]]);
