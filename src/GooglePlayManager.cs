@@ -76,7 +76,7 @@ public class GooglePlayManager : MonoBehaviour {
     public static void SetLevelScore(int level, int score) {
 
         if (level == 0) { //Survival
-            SetHighScore("LEADERBOARD_ID_SURVIVAL", score);
+            SetHighScore(GooglePlayServiceIDs.leaderboard_survival, score);
             return;
         }
 
@@ -102,30 +102,30 @@ public class GooglePlayManager : MonoBehaviour {
 
         }
 
-        string laz = string.Empty;
+        string leaderboard = string.Empty;
 
         if (l1 == 0 && s == "easy") {
-            laz = GooglePlayServiceIDs.leaderboard_world_1__easy;
+            leaderboard = GooglePlayServiceIDs.leaderboard_world_1__easy;
         } else if (l1 == 0 && s == "medium") {
-            laz = GooglePlayServiceIDs.leaderboard_world_1__medium;
+            leaderboard = GooglePlayServiceIDs.leaderboard_world_1__medium;
         } else if (l1 == 0 && s == "hard") {
-            laz = GooglePlayServiceIDs.leaderboard_world_1__hard;
+            leaderboard = GooglePlayServiceIDs.leaderboard_world_1__hard;
         } else if (l1 == 1 && s == "easy") {
-            laz = GooglePlayServiceIDs.leaderboard_world_2__easy;
+            leaderboard = GooglePlayServiceIDs.leaderboard_world_2__easy;
         } else if (l1 == 1 && s == "medium") {
-            laz = GooglePlayServiceIDs.leaderboard_world_2__medium;
+            leaderboard = GooglePlayServiceIDs.leaderboard_world_2__medium;
         } else if (l1 == 1 && s == "hard") {
-            laz = GooglePlayServiceIDs.leaderboard_world_2__hard;
+            leaderboard = GooglePlayServiceIDs.leaderboard_world_2__hard;
         } else if (l1 == 2 && s == "easy") {
-            laz = GooglePlayServiceIDs.leaderboard_world_3__easy;
+            leaderboard = GooglePlayServiceIDs.leaderboard_world_3__easy;
         } else if (l1 == 2 && s == "medium") {
-            laz = GooglePlayServiceIDs.leaderboard_world_3__medium;
+            leaderboard = GooglePlayServiceIDs.leaderboard_world_3__medium;
         } else if (l1 == 2 && s == "hard") {
-            laz = GooglePlayServiceIDs.leaderboard_world_3__hard;
+            leaderboard = GooglePlayServiceIDs.leaderboard_world_3__hard;
         } 
 
 
-        SetHighScore(laz, score);
+        SetHighScore(leaderboard, score);
     }
 
 }
