@@ -17,15 +17,14 @@ public class FinishedLevel : MonoBehaviour {
 			// The incremental achievement advances only the first time each hard level is
 			// recorded.
 			if (System.Array.IndexOf (hardLevelsCompleted, GameManager.GetLevel ()) < 0) {
-				// Integer division happens before the float cast, so levels 3, 6 and 9 fill slots
-				// 0, 1 and 2.
-				hardLevelsCompleted [Mathf.FloorToInt ((float)((GameManager.GetLevel () - 1) / 3))] = GameManager.GetLevel ();
+				// Integer division, so levels 3, 6 and 9 fill slots 0, 1 and 2.
+				hardLevelsCompleted [Mathf.FloorToInt ((GameManager.GetLevel () - 1) / 3)] = GameManager.GetLevel ();
 				GooglePlayManager.IncrementAchievement("ACHIEVEMENT_ID_PLACEHOLDER_3");
 			}
 			PlayerPrefsX.SetIntArray ("Hardlevelscompleted", hardLevelsCompleted);
 		}
 		// Index 2 covers levels 7 to 9.
-		if (Mathf.FloorToInt ((float)((GameManager.GetLevel () - 1) / 3)) == 2) {
+		if (Mathf.FloorToInt ((GameManager.GetLevel () - 1) / 3) == 2) {
 			GooglePlayManager.UnlockAchievement("ACHIEVEMENT_ID_PLACEHOLDER_4");
 		}
 		GameObject.Find ("YourScore").GetComponent<Text> ().text = GameManager.GetScore ().ToString ();

@@ -129,7 +129,7 @@ public class PlayerBehaviour : MonoBehaviour {
     // Dynamic creation of bullets
 
     void CreateBullets(float[] angles) {
-        Vector2 newPos = (Vector2)transform.position;
+        Vector2 newPos = transform.position;
         // Bullets spawn at the top edge of the player's sprite.
         newPos.y += 0.5f * gameObject.GetComponent<Renderer>().bounds.size.y;
 
